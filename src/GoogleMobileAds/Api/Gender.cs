@@ -1,0 +1,17 @@
+#region
+
+
+#endregion
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Gender value that can be passed with an ad request.
+    /// </summary>
+    public enum Gender
+    {
+        Unknown,
+        Male,
+        Female
+    }
+}
