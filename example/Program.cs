@@ -194,10 +194,11 @@ string Screen () {
 	string icons="";
 	foreach(GameObject h in health){icons+=h.activeSelf?"+":"-";}
 	return string.Format(CultureInfo.InvariantCulture,
-		"t={0:F2} angle={1:F1} y={2:F2} anim={3} health={4} flowers={5} camera={6} bubble={7} menu={8} menuTrigger={9} princessTrigger={10} hearts={11} exclaim={12} grill={13:F2} crane={14:F2} spikes={15:F2}",
+		"t={0:F2} timeScale={16} message={17} angle={1:F1} y={2:F2} anim={3} health={4} flowers={5} camera={6} bubble={7} menu={8} menuTrigger={9} princessTrigger={10} hearts={11} exclaim={12} grill={13:F2} crane={14:F2} spikes={15:F2}",
 		Time.realtimeSinceStartup,Angle(),hero.transform.position.y,model.animation.lastPlayed,icons,flowers.text,
 		Camera.main.transform.position,On(thinkBubble),On(menuObj.menuPanel),Last(menuObj),Last(princessObj),
-		On(hearts),On(exclaim),grill.transform.localPosition.y,platform.transform.localPosition.y,spikes.transform.localPosition.y);
+		On(hearts),On(exclaim),grill.transform.localPosition.y,platform.transform.localPosition.y,spikes.transform.localPosition.y,
+		Time.timeScale,GameObject.Find("hint(Clone)")?"on":"off");
 }
 
 static string On (GameObject g) {
