@@ -67,10 +67,12 @@ public static class Physics {
 				if(c.gameObject==body.gameObject){continue;}
 				Vector3 lo=box.min;
 				Vector3 hi=box.max;
+				Vector3 clo=c.min;
+				Vector3 chi=c.max;
 				int axis=0;
 				Vector3 overlap=Vector3.zero;
 				for(int i=0;i<3;i++){
-					overlap[i]=Math.Min(hi[i],c.max[i])-Math.Max(lo[i],c.min[i]);
+					overlap[i]=Math.Min(hi[i],chi[i])-Math.Max(lo[i],clo[i]);
 					if(overlap[i]<overlap[axis]){axis=i;}
 				}
 				if(overlap[axis]<=0){continue;}
@@ -80,7 +82,7 @@ public static class Physics {
 				}
 				// Out along the axis of least overlap, losing the velocity along it.
 				Vector3 push=Vector3.zero;
-				push[axis]=lo[axis]+hi[axis]<c.min[axis]+c.max[axis]?-overlap[axis]:overlap[axis];
+				push[axis]=lo[axis]+hi[axis]<clo[axis]+chi[axis]?-overlap[axis]:overlap[axis];
 				body.transform.position+=push;
 				body.velocity[axis]=0;
 			}
