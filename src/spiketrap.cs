@@ -38,9 +38,9 @@ void Update () {
 	}
 	if(timeToTrigger<0){
 		// Rise at 2 units/s over the first 0.225s; the second formula lowers them during the last
-		// 0.45s before -timeUp.
+		// 0.45s before -timeUp, unless the flag pins them up.
 		spikes.transform.localPosition=new Vector3(0,Mathf.Clamp(-0.45f-timeToTrigger*2,-0.45f,0),0);
-		if(timeToTrigger < -timeUp +0.45f){
+		if(!status && timeToTrigger < -timeUp +0.45f){
 			spikes.transform.localPosition=new Vector3(0,Mathf.Clamp(-0.45f+(timeToTrigger+timeUp),-0.45f,0),0);
 		}
 		spikeTrigger.SetActive(true);

@@ -213,6 +213,7 @@ public void SpikesCycleAndHurtOnlyWhileUpUnlessTheirFlagPinsThemUp () {
 	gameData.lObjs[1].f=true;
 	s.Run("wait 400");
 	Assert.True(trigger.activeSelf);
+	Assert.Equal(0,s.spikes.transform.localPosition.y,2);
 }
 
 [Fact]
