@@ -79,48 +79,48 @@ void Update () {
 		if(outcontrol<=0){
 			speed=(int)restorespeed;
 			if(trigger=="end"){
-				menuObj.GetComponent<menu>().endGame=true;}
+				menuObj.endGame=true;}
 		}
  	}else{
 
-		float vertical1=0;
-		float horizontal1=0;
+		float vertical=0;
+		float horizontal=0;
 
-		vertical1+=Input.GetAxis("Vertical");
-		horizontal1+=Input.GetAxis("Horizontal");
+		vertical+=Input.GetAxis("Vertical");
+		horizontal+=Input.GetAxis("Horizontal");
 
-		bool vertical2=false;
-		bool reverse2=false;
-		if(vertical1>0){vertical2=true;}
-		if(vertical1<0){reverse2=true;}
+		bool upInput=false;
+		bool downInput=false;
+		if(vertical>0){upInput=true;}
+		if(vertical<0){downInput=true;}
 
 		// Horizontal swipes override the keyboard axis, vertical swipes jump or operate, and a tap
 		// always jumps.
 		foreach (TapSwipe.Gesture gesture in swipes.gestures) {
 			if (gesture.type==TapSwipe.GestureType.Swipe) {
 				if(Mathf.Abs(gesture.direction.x)>Mathf.Abs(gesture.direction.y)){
-						if(gesture.direction.x>0){horizontal1=1;}
-						if(gesture.direction.x<0){horizontal1=-1;}
+						if(gesture.direction.x>0){horizontal=1;}
+						if(gesture.direction.x<0){horizontal=-1;}
 				}else{
-						if(gesture.direction.y>0){vertical2=true;}
-						if(gesture.direction.y<0){reverse2=true;}
+						if(gesture.direction.y>0){upInput=true;}
+						if(gesture.direction.y<0){downInput=true;}
 				}
 			}
 			if (gesture.type==TapSwipe.GestureType.Tap) {
-				vertical2=true;
+				upInput=true;
 			}
 		}
 		// Direction cannot change mid-jump. restorespeed keeps the last non-zero direction, which
 		// sets the facing and is restored after a knockback.
 		if(animName!="Jump"){
-			if (horizontal1>0 ) {
+			if (horizontal>0 ) {
 				speed=2;}
-			if (horizontal1<0) {
+			if (horizontal<0) {
 				speed=-2;}
-			if (horizontal1!=0) {
+			if (horizontal!=0) {
 				restorespeed=speed;}
 		}
-		if(vertical2 && animName!="Jump"){
+		if(upInput && animName!="Jump"){
 			animObj.animation["Jump"].time=0;
 			animObj.animation["Jump"].speed=1f;
 			animObj.animation.Play ("Jump");
@@ -130,7 +130,7 @@ void Update () {
             audio.Play();
             footsteps.Stop ();
 		}
-		if(reverse2 && animName!="Jump"){
+		if(downInput && animName!="Jump"){
 			speed=0;
 			footsteps.Stop();
 			// The operating timer must be nearly run out before the switch flag toggles again, so
@@ -147,35 +147,35 @@ void Update () {
 
 		// Two downward probes 0.2 to each side keep the shorter hit, so standing over an edge
 		// still counts as grounded; 2 means no ground within 2 units.
-		float distanceA=2;
+		float groundDistance=2;
 		RaycastHit hit=new RaycastHit();
 		if(Physics.Raycast(transform.position
 		                   +transform.right*-0.2f
 		                   +new Vector3(0,0.1f,0),
 		                   transform.up*-1,out hit,2f)){
-			distanceA=hit.distance;
+			groundDistance=hit.distance;
 		}
 		if(Physics.Raycast(transform.position
 		                   +transform.right*+0.2f
 		                   +new Vector3(0,0.1f,0),
 		                   transform.up*-1,out hit,2f)){
-			if(hit.distance<distanceA){
-				distanceA=hit.distance;}
+			if(hit.distance<groundDistance){
+				groundDistance=hit.distance;}
 		}
 
 		// A probe from 1.7 up and one unit to the side that hits below 1.1 means a step low enough
 		// to climb.
-		float distanceB=0;
+		float stepDistance=0;
 		hit=new RaycastHit();
 		if(Physics.Raycast(transform.position
 		                   +transform.right*-1f
 		                   +new Vector3(0,1.7f,0),
 		                   transform.up*-1,out hit,1.65f)){
-			distanceB=hit.distance;
+			stepDistance=hit.distance;
 		}
 
-		if (distanceA<0.5f && jump==false) {
-			if(distanceA<0.2f && speed==0){
+		if (groundDistance<0.5f && jump==false) {
+			if(groundDistance<0.2f && speed==0){
 				if(operating>0){
 					if(animName!="Operate"){
 						animName="Operate";
@@ -194,7 +194,7 @@ void Update () {
 					}
 				}
 			}else{
-				if(distanceA<0.2f && animName!="Walk"){
+				if(groundDistance<0.2f && animName!="Walk"){
 					if(rigidbody.velocity.y<=0){
 						animObj.animation.CrossFade("Walk",0.5f);
 						animName="Walk";
@@ -202,11 +202,11 @@ void Update () {
 					}
 				}
 			}
-			if(distanceA<0.4f && distanceB>1.1f && jump==false){
+			if(groundDistance<0.4f && stepDistance>1.1f && jump==false){
 				step=true;
 			}
 		}else{
-			if (distanceA>0.6 && animName!="Jump") {
+			if (groundDistance>0.6 && animName!="Jump") {
 				animName="Jump";
 				animObj.animation["Jump"].time=0;
 				animObj.animation["Jump"].speed=1f;
@@ -219,13 +219,13 @@ void Update () {
 					// While falling, the jump clip is scaled so its last 0.4s lines up with
 					// landing. For example, 0.6s of clip left and 0.3s to the ground gives speed
 					// 2, clamped to 0 to 3.
-					float l1=animObj.animation["Jump"].length-0.4f - animObj.animation["Jump"].time;
-					float l2=distanceA/(Mathf.Abs(rigidbody.velocity.y));
-					animObj.animation["Jump"].speed=Mathf.Clamp(l1/l2,0,3);
+					float clipLeft=animObj.animation["Jump"].length-0.4f - animObj.animation["Jump"].time;
+					float timeToGround=groundDistance/(Mathf.Abs(rigidbody.velocity.y));
+					animObj.animation["Jump"].speed=Mathf.Clamp(clipLeft/timeToGround,0,3);
 				}
 			}
 		}
-		if(distanceA<0.8f && animName=="Walk"){
+		if(groundDistance<0.8f && animName=="Walk"){
 			animObj.animation["Walk"].speed=Mathf.Abs(speed);
 			// Footstep pitch follows the walk cycle, so a clip as long as one walk cycle at speed
 			// 1 plays at pitch 1.
@@ -270,17 +270,17 @@ void FixedUpdate () {
 		jump=false;
 	}
 
-	float aaa=Mathf.Cos(angle*Mathf.Deg2Rad);
-	float aab=Mathf.Sin(angle*Mathf.Deg2Rad);
+	float cosAngle=Mathf.Cos(angle*Mathf.Deg2Rad);
+	float sinAngle=Mathf.Sin(angle*Mathf.Deg2Rad);
 	// Snaps the hero back onto the 8.8 ring each step, so only height and angle are free.
-	transform.position=new Vector3(aab*-8.8f,transform.position.y,aaa*8.8f);
+	transform.position=new Vector3(sinAngle*-8.8f,transform.position.y,cosAngle*8.8f);
 	if(speed!=0){
 		// Aims 5 degrees per unit of speed ahead along the ring; the velocity is normalized, so
 		// its size is 1.5 times the absolute speed in either direction.
-		float bbb=angle+(5*speed);
-		aaa=Mathf.Cos(bbb*Mathf.Deg2Rad);
-		aab=Mathf.Sin(bbb*Mathf.Deg2Rad);
-		Vector3 target=new Vector3(aab*-8.8f,transform.position.y,aaa*8.8f);
+		float aheadAngle=angle+(5*speed);
+		cosAngle=Mathf.Cos(aheadAngle*Mathf.Deg2Rad);
+		sinAngle=Mathf.Sin(aheadAngle*Mathf.Deg2Rad);
+		Vector3 target=new Vector3(sinAngle*-8.8f,transform.position.y,cosAngle*8.8f);
 		plusvel=new Vector3((target.x-transform.position.x)*speed,0,(target.z-transform.position.z)*speed).normalized*speed*1.5f;
 	}
 
@@ -325,10 +325,10 @@ void OnTriggerEnter (Collider other) {
 			// in the counter.
 			if(collect>gameData.currentlevel){
 				outcontrol=10;
-				menuObj.GetComponent<menu>().gameTrigger="MusicEnd";
+				menuObj.gameTrigger="MusicEnd";
 			}else{
 				outcontrol=4.5f;
-				menuObj.GetComponent<menu>().gameTrigger="MusicFail";
+				menuObj.gameTrigger="MusicFail";
 			}
 			trigger="end";
 		}
