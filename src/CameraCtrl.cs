@@ -13,7 +13,7 @@ public class CameraCtrl : MonoBehaviour
     private Vector3 camPTarget = Vector3.zero;
     private float camPRadius = 20;
     private float camAltTargetTime = 0.0f;
-    private float camAltTargetTime2 = 1.0f;
+    private float camAltDuration = 1.0f;
     private int camAltType = 0;
     private Vector3 camAltTarget = Vector3.zero;
     private float camAltTargetAngle = 0.0f;
@@ -41,16 +41,16 @@ public class CameraCtrl : MonoBehaviour
         if (camAltTargetAngle > 180)
             camAltTargetAngle -= 360.0f;
 
-        float X = Mathf.Cos((camAltTargetAngle) * Mathf.Deg2Rad);
-        float Z = Mathf.Sin((camAltTargetAngle) * Mathf.Deg2Rad);
+        float X = Mathf.Cos(camAltTargetAngle * Mathf.Deg2Rad);
+        float Z = Mathf.Sin(camAltTargetAngle * Mathf.Deg2Rad);
         // The alternate look point uses the same bearing formula as the camera position, at radius
         // 8.7 and half a unit below aY.
         camAltTarget = new Vector3(Z * -8.7f, aY - 0.5f, X * 8.7f);
         camAltTargetY = aY;
         camAltTargetTime = aTime;
-        // The full duration is kept so that camAltTargetTime / camAltTargetTime2 runs from 1 down
+        // The full duration is kept so that camAltTargetTime / camAltDuration runs from 1 down
         // to 0 during the blend.
-        camAltTargetTime2 = aTime;
+        camAltDuration = aTime;
         camAltType = aType;
         camAltRadius = aR;
     }
@@ -79,21 +79,21 @@ public class CameraCtrl : MonoBehaviour
             {
                 // Type 0 is a round trip: u=1 gives 0, u=0.5 gives 1 and u=0 gives 0 again. Angle
                 // and height go only 80% of the way.
-                tM = (Mathf.Cos((camAltTargetTime / camAltTargetTime2) * Mathf.PI * 2.0f) - 1.0f) / -2.0f;
+                tM = (Mathf.Cos((camAltTargetTime / camAltDuration) * Mathf.PI * 2.0f) - 1.0f) / -2.0f;
                 speedMulti = 0.8f;
             }
             if (camAltType == 1)
             {
                 // This runs from -1 to 1. Lerp and Slerp clamp t to 0..1, so nothing moves during
                 // the first half.
-                tM = Mathf.Cos((camAltTargetTime / camAltTargetTime2) * Mathf.PI * 1.0f);
+                tM = Mathf.Cos((camAltTargetTime / camAltDuration) * Mathf.PI);
             }
 
             if (camAltType == 2)
             {
                 // Type 2 plays the first and last quarters at double speed, then holds tM at 1 for
                 // the middle half. For example, u=0.9 maps to 0.8.
-                float tTM = (camAltTargetTime / camAltTargetTime2);
+                float tTM = camAltTargetTime / camAltDuration;
                 if (tTM < 0.25f)
                     tTM *= 2.0f;
                 else if (tTM < 0.75f)
@@ -109,8 +109,8 @@ public class CameraCtrl : MonoBehaviour
             tRadius = Mathf.Lerp(camPRadius, camAltRadius, tM);
         }
 
-        float X = Mathf.Cos((tAngle) * Mathf.Deg2Rad);
-        float Z = Mathf.Sin((tAngle) * Mathf.Deg2Rad);
+        float X = Mathf.Cos(tAngle * Mathf.Deg2Rad);
+        float Z = Mathf.Sin(tAngle * Mathf.Deg2Rad);
         Vector3 nPos = new Vector3(Z * -tRadius, tY, X * tRadius);
         Camera.main.transform.position = nPos;
         Vector3 tView = tPos - Camera.main.transform.position;
