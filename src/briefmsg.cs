@@ -37,9 +37,9 @@ public class briefmsg : MonoBehaviour
             {
                 started = Time.realtimeSinceStartup;
                 Time.timeScale = timeSpeed;
-                message = Instantiate(Resources.Load("Prefab/" + messageName), new Vector3(0.0f, 0.0f, 0.0f), Quaternion.Euler(0.0f, 0.0f, 0.0f)) as GameObject;
+                message = Instantiate(Resources.Load("Prefab/" + messageName), Vector3.zero, Quaternion.identity) as GameObject;
                 message.transform.parent = msgParent.transform;
-                message.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
+                message.transform.localPosition = Vector3.zero;
             }
         }
 
