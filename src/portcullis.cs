@@ -26,28 +26,28 @@ void Update () {
 		if(gameData.lObjs[dataRef].a>0){
 			raiseUp=gameData.lObjs[dataRef].a;}
 	}
-	float z=grill.transform.localPosition.y;
+	float height=grill.transform.localPosition.y;
 	if(status){
-		if(z<raiseUp){
+		if(height<raiseUp){
 			if(!objAudio.isPlaying){
 				objAudio.Play();
 			}
-			z+=Time.deltaTime;
-			if(z>raiseUp){
-				z=raiseUp;
+			height+=Time.deltaTime;
+			if(height>raiseUp){
+				height=raiseUp;
 			}
 		}
 	}else{
-		if(z>0){
+		if(height>0){
 			if(!objAudio.isPlaying){
 				objAudio.Play();
 			}
-			z-=Time.deltaTime;
-			if(z<0){
-				z=0;
+			height-=Time.deltaTime;
+			if(height<0){
+				height=0;
 			}
 		}
 	}
-	grill.transform.localPosition=new Vector3(0,z,0);
+	grill.transform.localPosition=new Vector3(0,height,0);
 }
 }
